@@ -669,57 +669,57 @@ namespace App
     /// Each holder class keeps one static field. The field is null until it is assigned, and it is
     /// shared across the process.
     /// </summary>
-    internal sealed class ImageHolder019
+    internal sealed class ImageHolder
     {
         internal static Image Picture;
     }
 
-    internal sealed class TimerCallbackHolder046
+    internal sealed class TimerCallbackHolder
     {
         internal static TimerCallback TimerCallback;
     }
 
-    internal sealed class ActionHolder088
+    internal sealed class ActionHolder
     {
         internal static Action<string, string> LogAction;
     }
 
-    internal sealed class BufferHolder093
+    internal sealed class BufferHolder
     {
         internal static MemoryStream Buffer;
     }
 
-    internal sealed class NamesHolder105
+    internal sealed class NamesHolder
     {
         internal static string[] Arguments;
     }
 
-    internal sealed class LockHolder113
+    internal sealed class LockHolder
     {
         internal static Mutex Mutex;
     }
 
-    internal sealed class PayloadHolder140
+    internal sealed class PayloadHolder
     {
         internal static byte[] Payload;
     }
 
-    internal sealed class TickerHolder148
+    internal sealed class TickerHolder
     {
         internal static System.Threading.Timer Timer;
     }
 
-    internal sealed class EntriesHolder153
+    internal sealed class EntriesHolder
     {
         internal static Dictionary<string, object> Cache;
     }
 
-    internal sealed class SerialPortHolder172
+    internal sealed class SerialPortHolder
     {
         internal static RJCP.IO.Ports.SerialPortStream SerialPort;
     }
 
-    internal sealed class OptionsHolder196
+    internal sealed class OptionsHolder
     {
         internal static Jil.Options Options;
     }
