@@ -78,24 +78,24 @@ namespace App
         /// is marshalled as ANSI, this equals the byte count only for single-byte characters.
         /// </summary>
         [DllImport("usb_relay_device.dll", EntryPoint = "usb_relay_device_open_with_serial_number", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int OpenWithSerialNumber([MarshalAs(UnmanagedType.LPStr)] string p0, Int32 p1);
+        public static extern int OpenWithSerialNumber([MarshalAs(UnmanagedType.LPStr)] string serialNumber, Int32 length);
         [DllImport("usb_relay_device.dll", EntryPoint = "usb_relay_device_close", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern void CloseDevice(Int32 p0);
+        public static extern void CloseDevice(Int32 handle);
         /// <summary>
         /// Every channel call takes the handle returned by OpenWithSerialNumber as its first
         /// argument.
         /// </summary>
         [DllImport("usb_relay_device.dll", EntryPoint = "usb_relay_device_open_all_relay_channel", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern Int32 OpenAllChannels(Int32 p0);
+        public static extern Int32 OpenAllChannels(Int32 handle);
         [DllImport("usb_relay_device.dll", EntryPoint = "usb_relay_device_close_all_relay_channel", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern Int32 CloseAllChannels(Int32 p0);
+        public static extern Int32 CloseAllChannels(Int32 handle);
         /// <summary>
         /// The second argument is the channel number on the board.
         /// </summary>
         [DllImport("usb_relay_device.dll", EntryPoint = "usb_relay_device_close_one_relay_channel", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern Int32 CloseOneChannel(Int32 p0, Int32 p1);
+        public static extern Int32 CloseOneChannel(Int32 handle, Int32 channel);
         [DllImport("usb_relay_device.dll", EntryPoint = "usb_relay_device_open_one_relay_channel", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern Int32 OpenOneChannel(Int32 p0, Int32 p1);
+        public static extern Int32 OpenOneChannel(Int32 handle, Int32 channel);
     }
 
     public sealed partial class RelayDevice : IDisposable
