@@ -149,15 +149,11 @@ namespace App
             get
             {
                 // The manager is built on first access and reused on every later call.
-                bool flag = object.ReferenceEquals(resourceMan, null);
-
-                if (flag)
+                if (object.ReferenceEquals(resourceMan, null))
                 {
                     // The base name comes from StringResources, and resources are looked up in
                     // this class's own assembly.
-                    global::System.Resources.ResourceManager temporary = new global::System.Resources.ResourceManager(StringResources.GetString(1962), typeof(Resources2).Assembly);
-
-                    resourceMan = temporary;
+                    resourceMan = new global::System.Resources.ResourceManager(StringResources.GetString(1962), typeof(Resources2).Assembly);
                 }
 
                 return resourceMan;
